@@ -42,13 +42,13 @@ namespace ConsoleApplication1
         }
         public static void AccessOlustur(string dosya, string kaynak)
         {
-            if (!Directory.Exists(AppDomain.CurrentDomain.BaseDirectory + @"Kopyalanan\"))
+            if (!Directory.Exists(AppDomain.CurrentDomain.BaseDirectory + @"Kopyalanan/"))
             {
-                Directory.CreateDirectory(AppDomain.CurrentDomain.BaseDirectory + @"Kopyalanan\");
+                Directory.CreateDirectory(AppDomain.CurrentDomain.BaseDirectory + @"Kopyalanan/");
             }
             FileInfo dsy = new FileInfo(kaynak);
             string bitir = dsy.Extension;
-            string klasor = Path.GetFullPath(AppDomain.CurrentDomain.BaseDirectory + @"Kopyalanan\");
+            string klasor = Path.GetFullPath(AppDomain.CurrentDomain.BaseDirectory + @"Kopyalanan/");
             string hedef = Path.GetFullPath(klasor + dosya + bitir);
             // GetFullPath resolves ".." and rooted names, so a cell value like "..\x" lands
             // outside klasor; the prefix check rejects any target not under the Kopyalanan folder.
