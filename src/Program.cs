@@ -56,8 +56,8 @@ namespace ConsoleApplication1
             {
                 throw new ArgumentException("Dosya adı Kopyalanan klasörünün dışını gösteriyor: " + dosya, "dosya");
             }
-            // File.Copy without overwrite throws if the target exists, so two rows with the same
-            // value stop the run at the second one.
+            // An existing target (a repeated value or an earlier run) is kept.
+            if (File.Exists(hedef)) return;
             File.Copy(kaynak, hedef);
         }
         

@@ -37,7 +37,10 @@ public class ProgramTests
             Directory.Delete(klasor, true);
         Assert.Contains("2 Adet Dosya oluştu", Calistir("Ali", "Veli"));
         Assert.Equal("kaynak", File.ReadAllText(Path.Combine(klasor, "Ali.mdb")));
-        Assert.Equal("kaynak", File.ReadAllText(Path.Combine(klasor, "Veli.mdb")));
+        File.WriteAllText(Path.Combine(klasor, "Ali.mdb"), "dolu");
+        Calistir("Ali", "Can");
+        Assert.Equal("dolu", File.ReadAllText(Path.Combine(klasor, "Ali.mdb")));
+        Assert.True(File.Exists(Path.Combine(klasor, "Can.mdb")));
     }
 
     [Fact]
