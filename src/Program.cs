@@ -9,7 +9,7 @@ namespace ConsoleApplication1
         static void Main(string[] args)
         {
             Console.WriteLine("Excelin adını yazınız. Örn: isimlistesi.xlsx");
-            string excelsayfa = Console.ReadLine();
+            string exceldosya = Console.ReadLine();
             Console.WriteLine("Excelde verinin olduğu sayfanın adını yazınız Örn: Sayfa1");
             string sayfaadi = Console.ReadLine();
             Console.WriteLine("Excelde verinin olduğu sutun başlığını yazınız Örn: Ad");
@@ -18,7 +18,7 @@ namespace ConsoleApplication1
             Console.WriteLine("Kaynak MDB adını yazınız. Örn: kaynak.mdb");
             string kaynakdosya = Console.ReadLine();
             
-            OleDbConnection baglan = new OleDbConnection("Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + excelsayfa + ";Extended Properties=Excel 8.0");
+            OleDbConnection baglan = new OleDbConnection("Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + exceldosya + ";Extended Properties=Excel 8.0");
             int sayac = 0;
             
             baglan.Open();
