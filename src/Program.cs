@@ -47,9 +47,9 @@ namespace ConsoleApplication1
                 Directory.CreateDirectory(AppDomain.CurrentDomain.BaseDirectory + @"Kopyalanan/");
             }
             FileInfo dsy = new FileInfo(kaynak);
-            string bitir = dsy.Extension;
+            string uzanti = dsy.Extension;
             string klasor = Path.GetFullPath(AppDomain.CurrentDomain.BaseDirectory + @"Kopyalanan/");
-            string hedef = Path.GetFullPath(klasor + dosya + bitir);
+            string hedef = Path.GetFullPath(klasor + dosya + uzanti);
             // GetFullPath resolves ".." and rooted names, so a cell value like "..\x" lands
             // outside klasor; the prefix check rejects any target not under the Kopyalanan folder.
             if (!hedef.StartsWith(klasor, StringComparison.OrdinalIgnoreCase))
